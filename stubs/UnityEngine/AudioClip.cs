@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.AudioClip: a plain named asset.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Rendering.CompareFunction.
+namespace UnityEngine.Rendering
+{
+    public enum CompareFunction
+    {
+        NotEqual = 6
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Rendering.StencilOp.
+namespace UnityEngine.Rendering
+{
+    public enum StencilOp
+    {
+        Keep = 0
+    }
+}

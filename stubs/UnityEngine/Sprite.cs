@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.Sprite: a plain named asset.
+namespace UnityEngine
+{
+    public class Sprite : Object
+    {
+    }
+}
