@@ -26,6 +26,9 @@ public abstract class CardController : MonoBehaviour
 
     public void SetStencil(int value)
     {
+        // The foil and the window take the stencil reference, as StencilSprite does for its image.
+        foilObj.GetComponent<Renderer>().material.SetFloat("_Stencil", value);
+        windowObj.GetComponent<Renderer>().material.SetFloat("_Stencil", value);
     }
 
     protected virtual void OnMouseDown()

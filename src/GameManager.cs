@@ -304,14 +304,13 @@ public class GameManager : MonoBehaviour
         {
             turn++;
             SumStats();
-            CallNextTurn();
+            CallNextTurn?.Invoke();
         }
     }
 
     public delegate void NextTurn();
     /// <summary>
-    /// Raised at the start of each player turn. It has no null check, so at least one subscriber
-    /// must be attached before the first turn change.
+    /// Raised at the start of each player turn, when some card has subscribed.
     /// </summary>
     public event NextTurn CallNextTurn;
 
@@ -629,7 +628,7 @@ public class GameManager : MonoBehaviour
 
     public void DrawHand()
     {
-        SoundManager.instance.Play("Dealcard"); // Reproduce el sonido Dealcard al robar mano
+        SoundManager.instance.Play("DealCard"); // Reproduce el sonido DealCard al robar mano
 
         //Si es tu turno
         if (isYourTurn)
@@ -955,8 +954,8 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The effects form one else-if chain, so an active baby effect for a side keeps a card from
-    /// getting that side's hair effect. The boosts replace the value; they do not add to it.
+    /// The baby effect and the hair effect are checked apart, so a card can meet either. The boosts
+    /// replace the value; they do not add to it.
     /// </summary>
     public void CheckTagsInEnteringPlayground(NormalCardController card)
     {
@@ -982,7 +981,7 @@ public class GameManager : MonoBehaviour
             }
         }
         //Haircut Chainsaw
-        else if (peloCortado && isYourTurn)
+        if (peloCortado && isYourTurn)
         {
             if (card.atributes.Contains(TargetAtributes.Hair))
             {

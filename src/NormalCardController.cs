@@ -35,15 +35,15 @@ public class NormalCardController : CardController
 
         string text = "<i>";
 
-        // tagText stays empty unless some attribute is not All. In that case it shows the first
-        // listed attribute in italics.
+        // tagText stays empty unless some attribute is not All. In that case it shows that
+        // attribute in italics.
         tagText.text = "";
 
         foreach (TargetAtributes atribute in atributes)
         {
             if (atribute != TargetAtributes.All)
             {
-                tagText.text = text + atributes[0].ToString();
+                tagText.text = text + atribute.ToString();
             }
         }
     }
