@@ -112,8 +112,9 @@ public static class Commands
         Camera main = Camera.main;
         foreach (GameObject go in StandIn.Objects())
         {
+            // A card's texts and materials are shown on the card's own line.
             Transform parent = go.transform.parent;
-            if (!go.activeInHierarchy || (parent != null && parent.GetComponent<Collider>() != null)) continue;
+            if (!go.activeInHierarchy || (parent != null && parent.GetComponent<CardController>() != null)) continue;
             List<string> parts = new List<string>();
             if (go.tag != "Untagged") parts.Add("[" + go.tag + "]");
             if (go.GetComponent<Collider>() != null && main != null)
@@ -122,7 +123,7 @@ public static class Commands
                 parts.Add(string.Format(inv, "at {0:0} {1:0}", p.x, p.y));
             }
             AddParts(go, parts, go);
-            if (go.GetComponent<Collider>() != null)
+            if (go.GetComponent<CardController>() != null)
                 for (int i = 0; i < go.transform.childCount; i++) AddParts(go.transform.GetChild(i).gameObject, parts, go);
             if (go.GetComponent<Character>() is Character ch)
                 parts.Add(string.Format("pos {0} vel {1} state {2} grounded {3}", go.transform.position, ch.rb.velocity, ch.CurrentState?.GetType().Name, ch.grounded));

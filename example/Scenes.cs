@@ -98,7 +98,9 @@ public static class Scenes
             NextTutorial[] panels = new NextTutorial[3];
             for (int i = 0; i < 3; i++)
             {
-                panels[i] = Obj("Tutorial" + (i + 1)).AddComponent<NextTutorial>();
+                GameObject panel = Obj("Tutorial" + (i + 1));
+                panel.AddComponent<Image>();
+                panels[i] = panel.AddComponent<NextTutorial>();
                 panels[i].gameObject.SetActive(i == 0);
                 if (i > 0) panels[i - 1].panel = panels[i].gameObject;
             }
