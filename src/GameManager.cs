@@ -470,7 +470,8 @@ public class GameManager : MonoBehaviour
 
                 // When the opponent played nothing and nothing could attack, each board card has a
                 // 50% chance of being discarded. Random.Range(0,2) returns only 0 or 1.
-                foreach (var item in cardsInPlayEnemy)
+                // Goes over a copy, because DiscardCard removes the card from cardsInPlayEnemy.
+                foreach (var item in cardsInPlayEnemy.ToArray())
                 {
                     //Crear un numero random de 0 a 1, si es uno, descartar carta aleatoria
                     if (UnityEngine.Random.Range(0,2) == 1)

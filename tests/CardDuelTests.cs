@@ -195,6 +195,23 @@ public class CardDuelTests
     }
 
     [Fact]
+    public void AnOpponentThatCanNeitherPlayNorAttackDiscardsAndHandsTheTurnBack()
+    {
+        // With room for one card, the opponent places CN_Bebe, then its board is full.
+        Host.Start("Combate", 4);
+        Gm.maxCardsInPlayground = 1;
+        Host.Run("wait 1", "click EndTurn", "wait 7");
+        NormalCardController bebe = Gm.cardsInPlayEnemy.Single(c => c.name == "CN_Bebe");
+
+        string output = Host.Run("click EndTurn", "wait 7");
+
+        Assert.Contains("attack beacause didnt play cards", output);
+        Assert.DoesNotContain("Exception", output);
+        Assert.False(bebe);
+        Assert.True(Gm.isYourTurn);
+    }
+
+    [Fact]
     public void TheBabyCannonFiresAndStoresTheBabies()
     {
         Host.Start("Combate", 64, "wait 1");
