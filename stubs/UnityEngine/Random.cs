@@ -8,7 +8,7 @@ namespace UnityEngine
         public static void InitState(int seed) => generator = new System.Random(seed);
 
         /// <summary>The maximum is excluded.</summary>
-        public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
+        public static int Range(int min, int max) => generator.Next(min, max);
 
         /// <summary>The maximum is included.</summary>
         public static float Range(float min, float max) => min + (max - min) * (float)(generator.NextInt64(0, (long)int.MaxValue + 1) / (double)int.MaxValue);
