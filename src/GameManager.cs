@@ -404,7 +404,7 @@ public class GameManager : MonoBehaviour
                 }
 
                 // The wait lets the place-and-rotate animation finish before the next card moves.
-                // It also gives the callback that sets defence time to run.
+                // It also gives the callback that sums the totals time to run.
                 yield return new WaitForSeconds(timeAnimationToPlace + timeAnimationToRotate + .1f);
             }
 
@@ -782,6 +782,7 @@ public class GameManager : MonoBehaviour
                 StartCoroutine(MoveCardToDiscardPile(discardPileTransform.position, card.gameObject));
                 break;
         }
+        SumStats();
     }
 
     public bool TryAddCardToPlayingGround(NormalCardController card)
@@ -842,13 +843,15 @@ public class GameManager : MonoBehaviour
             cardsInPlayPlayer.Add(card);
             card.currentList = NormalCardController.CurrentList.playerPlayground;
 
+            // The new card goes into defence as it is placed, before its tags are checked.
+            card.SetInDefense();
+
             // Only one layout animation runs at a time. Stopping it also drops the callback it had
-            // not yet run, which would have set that card to defence.
+            // not yet run; the next layout's callback sums the totals again.
             if (animationToPlayground != null)
             { StopCoroutine(animationToPlayground); }
-            // The new card is set to defence and the totals are summed only after the card has
-            // reached its place.
-            animationToPlayground = StartCoroutine(MoveCardsToPositionPlayGround(cardsInPlayPlayer, () => { card.SetInDefense(); SumStats(); }));
+            // The totals are summed after the cards have reached their places.
+            animationToPlayground = StartCoroutine(MoveCardsToPositionPlayGround(cardsInPlayPlayer, SumStats));
 
             PlayHandAnimation();
         }
@@ -861,10 +864,11 @@ public class GameManager : MonoBehaviour
             //Agregarla a la mesa
             cardsInHandEnemy.Remove(card);
             cardsInPlayEnemy.Add(card);
+            card.SetInDefense();
 
             if (animationToPlayground != null)
             { StopCoroutine(animationToPlayground); }
-            animationToPlayground = StartCoroutine(MoveCardsToPositionPlayGround(cardsInPlayEnemy, () => { card.SetInDefense(); SumStats(); }));
+            animationToPlayground = StartCoroutine(MoveCardsToPositionPlayGround(cardsInPlayEnemy, SumStats));
         }
     }
 

@@ -43,16 +43,19 @@ public class CardDuelTests
     {
         Host.Start("Combate", 1, "wait 1");
         NormalCardController kick = (NormalCardController)Hand("CN_GrandmaKick");
+        NormalCardController bebe = (NormalCardController)Hand("CN_Bebe");
 
-        string output = Play("CN_GrandmaKick");
+        // The second card is dragged before the first one's layout has finished.
+        string output = Host.Run($"drag {Host.At(kick)} 400 225");
+        output += Host.Run($"drag {Host.At(bebe)} 400 225", "wait 1");
 
-        Assert.Contains("[sound] PlaceCard", output);
-        Assert.Contains("[sound] FlipCard", output);
-        Assert.Contains(kick, Gm.cardsInPlayPlayer);
-        Assert.True(kick.inDefense);
+        Assert.Equal(2, Host.Count(output, "[sound] PlaceCard"));
+        Assert.Equal(2, Host.Count(output, "[sound] FlipCard"));
+        Assert.Equal(new[] { kick, bebe }, Gm.cardsInPlayPlayer);
+        Assert.All(Gm.cardsInPlayPlayer, c => Assert.True(c.inDefense));
         Assert.Equal(Gm.playgroumdAreaTransform.position.z, kick.transform.position.z, 2);
-        Assert.Equal(("0", "1"), (Text("AttackPlayer"), Text("DefensePlayer")));
-        Assert.Equal(new[] { "BombillaEncendida", "BombillaEncendida", "BombillaApagada" }, Bulbs());
+        Assert.Equal(("0", "2"), (Text("AttackPlayer"), Text("DefensePlayer")));
+        Assert.Equal(new[] { "BombillaEncendida", "BombillaApagada", "BombillaApagada" }, Bulbs());
     }
 
     [Fact]
@@ -117,6 +120,7 @@ public class CardDuelTests
         Assert.False(bebe);
         Assert.True(hair);
         Assert.Equal(new[] { hair }, Gm.cardsInPlayEnemy);
+        Assert.Equal(hair.defense.ToString(), Text("DefenseEnemy"));
     }
 
     [Fact]
@@ -216,12 +220,13 @@ public class CardDuelTests
     {
         Host.Start("Combate", 64, "wait 1");
         Play("CN_Bebe");
-        Play("CN_Bebe");
         Play("CN_BabyCannon");
         NormalCardController cannon = Gm.cardsInPlayPlayer.Find(c => c is CN_BabyCannon);
-        NormalCardController[] babies = Gm.cardsInPlayPlayer.Where(c => c.name == "CN_Bebe").ToArray();
-
         Host.Run($"tap {Host.At(cannon)}", "wait 1");
+
+        // A baby placed while the cannon fires goes into attack and stays there.
+        Play("CN_Bebe");
+        NormalCardController[] babies = Gm.cardsInPlayPlayer.Where(c => c.name == "CN_Bebe").ToArray();
         Assert.All(babies, b => Assert.Equal((3, false), (b.attack, b.inDefense)));
         Assert.Equal("9", Text("AttackPlayer"));
 
