@@ -835,6 +835,9 @@ public class GameManager : MonoBehaviour
 
     public void AddCardToPlayingGround(NormalCardController card)
     {
+        // The new card goes into defence as it is placed, before its tags are checked.
+        card.SetInDefense();
+
         //Si es tu turno
         if (isYourTurn)
         {
@@ -842,9 +845,6 @@ public class GameManager : MonoBehaviour
             cardsInHandPlayer.Remove(card);
             cardsInPlayPlayer.Add(card);
             card.currentList = NormalCardController.CurrentList.playerPlayground;
-
-            // The new card goes into defence as it is placed, before its tags are checked.
-            card.SetInDefense();
 
             // Only one layout animation runs at a time. Stopping it also drops the callback it had
             // not yet run; the next layout's callback sums the totals again.
@@ -864,7 +864,6 @@ public class GameManager : MonoBehaviour
             //Agregarla a la mesa
             cardsInHandEnemy.Remove(card);
             cardsInPlayEnemy.Add(card);
-            card.SetInDefense();
 
             if (animationToPlayground != null)
             { StopCoroutine(animationToPlayground); }
