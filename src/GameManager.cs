@@ -303,8 +303,9 @@ public class GameManager : MonoBehaviour
         else
         {
             turn++;
-            SumStats();
             CallNextTurn?.Invoke();
+            // Summed after the event, which gives CN_StrongAttack cards their final stats.
+            SumStats();
         }
     }
 
@@ -934,8 +935,9 @@ public class GameManager : MonoBehaviour
 
     public void StopPlaygroundAnimation()
     {
+        // A stopped layout never runs its SumStats callback, so the totals are summed here.
         if (animationToPlayground != null)
-        { StopCoroutine(animationToPlayground); }
+        { StopCoroutine(animationToPlayground); SumStats(); }
     }
 
     IEnumerator MoveCardsToPositionHand()

@@ -56,6 +56,11 @@ public class CardDuelTests
         Assert.Equal(Gm.playgroumdAreaTransform.position.z, kick.transform.position.z, 2);
         Assert.Equal(("0", "2"), (Text("AttackPlayer"), Text("DefensePlayer")));
         Assert.Equal(new[] { "BombillaEncendida", "BombillaApagada", "BombillaApagada" }, Bulbs());
+
+        // A card picked up while the layout runs, and dropped back in the hand, leaves the totals right.
+        Host.Start("Combate", 8, "wait 1");
+        Host.Run($"drag {Host.At(Hand("CN_Bebe"))} 400 225", $"drag {Host.At(Hand("CN_Virus"))} 600 60", "wait 1");
+        Assert.Equal("1", Text("DefensePlayer"));
     }
 
     [Fact]
@@ -195,6 +200,7 @@ public class CardDuelTests
         Assert.DoesNotContain(Gm.cardsInPlayPlayer, c => c.name == "CN_Bebe");
         Assert.Equal(4, castle.defense);
         Assert.Equal("4", castle.defenseText.text);
+        Assert.Equal("4", Text("DefensePlayer"));
         Assert.Equal(8, Gm.cardsInPlayEnemy[0].attack);
     }
 
