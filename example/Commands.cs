@@ -149,7 +149,7 @@ public static class Commands
 
     static void AddMaterial(Material material, List<string> parts)
     {
-        foreach (string property in new[] { "_Stencil", "_StencilOP", "_StencilComp" })
+        foreach (string property in new[] { "_Stencil", "_StencilOp", "_StencilComp" })
             if (material.HasFloat(property)) parts.Add(string.Format(inv, "{0}={1}", property, material.GetFloat(property)));
     }
 }

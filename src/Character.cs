@@ -52,8 +52,10 @@ public class Character : MonoBehaviour
         }
         catch
         {
-            // Any exception thrown by a state sends the character back to idle.
+            // Any exception thrown by a state sends the character back to idle, and is passed on
+            // to the console.
             TransitionToState(stateIdle);
+            throw;
         }
     }
 

@@ -186,6 +186,8 @@ public class GameManager : MonoBehaviour
     /// </summary>
     IEnumerator IChangeTurn()
     {
+        // The button greys out at once, so that a second click does not start a second turn change.
+        ui.SetEndTurn(false);
         // The totals are summed again first so that damage uses the board as it stands right now.
         SumStats();
 
@@ -677,6 +679,11 @@ public class GameManager : MonoBehaviour
 
             for (int i = 0; i < cardsToDraw; i++)
             {
+                // An empty deck is rebuilt the same way as the player's.
+                if (cardsInDeckEnemy.Count <= 0)
+                {
+                    FillDeckList();
+                }
                 CardController cardInDeck = cardsInDeckEnemy[cardsInDeckEnemy.Count - 1];
                 cardsInDeckEnemy.RemoveAt(cardsInDeckEnemy.Count - 1);
 

@@ -35,9 +35,9 @@ public class InstantCardController : CardController
                     NormalCardController card = hit.collider.gameObject.GetComponent<NormalCardController>();
                     Debug.Log(card != null);
 
-                    // A card that does not list target among its atributes is left alone and
-                    // nothing is played.
-                    if (card.atributes.Contains(target))
+                    // A collider that is no normal card, or a card that does not list target among
+                    // its atributes, is left alone and nothing is played.
+                    if (card != null && card.atributes.Contains(target))
                     {
                         GameManager.instance.PlayInstantCard(this, card);
                     }
@@ -52,7 +52,7 @@ public class InstantCardController : CardController
                 {
                     NormalCardController card = hit.collider.gameObject.GetComponent<NormalCardController>();
 
-                    if (card.atributes.Contains(target))
+                    if (card != null && card.atributes.Contains(target))
                     {
                         GameManager.instance.PlayInstantCard(this, card);
                     }

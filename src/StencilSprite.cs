@@ -11,7 +11,7 @@ public class StencilSprite : MonoBehaviour
         // buffer unchanged.
         Material tempMat = GetComponent<Image>().material;
         tempMat.SetFloat("_Stencil",stencilLayer);
-        tempMat.SetFloat("_StencilOP", (float)UnityEngine.Rendering.StencilOp.Keep);
+        tempMat.SetFloat("_StencilOp", (float)UnityEngine.Rendering.StencilOp.Keep);
         tempMat.SetFloat("_StencilComp", (float)UnityEngine.Rendering.CompareFunction.NotEqual);
     }
 }

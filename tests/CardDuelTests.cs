@@ -157,8 +157,10 @@ public class CardDuelTests
         NormalCardController kick = Gm.cardsInPlayPlayer[0];
         Host.Run($"tap {Host.At(kick)}", "wait 1");
 
-        string output = Host.Run("click EndTurn", "wait 1.5");
+        // A second click while the turn changes does nothing.
+        string output = Host.Run("click EndTurn", "click EndTurn", "wait 1.5");
 
+        Assert.DoesNotContain("[sound] NoDamage", output);
         Assert.Contains("[sound] Damage", output);
         Assert.Equal(0.95f, Host.Find<Image>("HealthEnemy").fillAmount, 3);
         Assert.False(kick);
@@ -181,6 +183,18 @@ public class CardDuelTests
         Assert.Equal(5, Gm.cardsInHandPlayer.Count);
         Assert.All(Bulbs(), b => Assert.Equal("BombillaEncendida", b));
         Assert.True(Host.Find<Button>("EndTurn").interactable);
+
+        // The player places one card a turn and the opponent more, so its deck runs out first, in
+        // the 17th turn: it is rebuilt and the turn still comes back.
+        Host.Start("Combate", 1, "wait 1");
+        for (int i = 0; i < 17; i++)
+        {
+            CardController card = Gm.cardsInHandPlayer.Find(c => c is NormalCardController);
+            if (card) Play(card.name);
+            output = Host.Run("click EndTurn", "wait 8");
+        }
+        Assert.DoesNotContain("Exception", output);
+        Assert.True(Gm.isYourTurn);
     }
 
     [Fact]

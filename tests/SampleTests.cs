@@ -55,7 +55,7 @@ public class SampleTests
     {
         Host.Start("Samples", 1, "wait 0.1");
         Material image = Host.Find<Image>("Stencil").material;
-        Assert.Equal((2f, 0f, 6f), (image.GetFloat("_Stencil"), image.GetFloat("_StencilOP"), image.GetFloat("_StencilComp")));
+        Assert.Equal((2f, 0f, 6f), (image.GetFloat("_Stencil"), image.GetFloat("_StencilOp"), image.GetFloat("_StencilComp")));
 
         Host.Start("Combate", 1, "wait 0.1");
         CardController card = GameManager.instance.cardsInHandPlayer[0];
