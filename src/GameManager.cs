@@ -414,7 +414,7 @@ public class GameManager : MonoBehaviour
         }
 
 
-        bool havequippedAdditionalAttackCards = false;
+        bool haveEquippedAdditionalAttackCards = false;
 
 
         //Si tenemos el trollinguio en el campo, ponerlo en ataque
@@ -427,7 +427,7 @@ public class GameManager : MonoBehaviour
             if (trolleyCard.attack > 0)
             {
                 trolleyCard.SetInAttack();
-                havequippedAdditionalAttackCards = true;
+                haveEquippedAdditionalAttackCards = true;
             }
         }
         //Si tenemos el virus en el campo, ponerlo en ataque
@@ -438,7 +438,7 @@ public class GameManager : MonoBehaviour
             if (virus.attack > 0)
             {
                 virus.SetInAttack();
-                havequippedAdditionalAttackCards = true;
+                haveEquippedAdditionalAttackCards = true;
             }
         }
         //si cañon esta en el campo y tenemos bebes accionar ataque
@@ -450,7 +450,7 @@ public class GameManager : MonoBehaviour
                 //Atacar
                 Debug.Log("attack baby cannon");
                 cardsInPlayEnemy.Find(x => x is CN_BabyCannon).SetInAttack();
-                havequippedAdditionalAttackCards = true;
+                haveEquippedAdditionalAttackCards = true;
             }
         }
 
@@ -464,11 +464,11 @@ public class GameManager : MonoBehaviour
                 if (item.inDefense && item.attack > 0)
                 {
                     item.SetInAttack();
-                    havequippedAdditionalAttackCards = true;
+                    haveEquippedAdditionalAttackCards = true;
                 }
             }
             //Si ninguna se puso en ataque, descartar cartas aleatoriamente
-            if (!havequippedAdditionalAttackCards)
+            if (!haveEquippedAdditionalAttackCards)
             {
 
                 // When the opponent played nothing and nothing could attack, each board card has a
@@ -490,7 +490,7 @@ public class GameManager : MonoBehaviour
 
         // Once any card is going to attack, every other card in defence that has attack joins it,
         // so the attack is as large as possible.
-        if (havequippedAdditionalAttackCards)
+        if (haveEquippedAdditionalAttackCards)
         {
             Debug.Log("atack with additionalc caards");
             foreach (var item in cardsInPlayEnemy)
@@ -564,7 +564,7 @@ public class GameManager : MonoBehaviour
             }
         }
 
-        PlayPlayingroundAnim();
+        PlayPlaygroundAnim();
     }
 
     public void DiscardCard(CardController card)
@@ -611,7 +611,7 @@ public class GameManager : MonoBehaviour
         // The totals are summed again and the board is laid out again, because removing a card
         // changes both the totals and the positions of the other cards.
         SumStats();
-        PlayPlayingroundAnim();
+        PlayPlaygroundAnim();
     }
 
     IEnumerator MoveCardToDiscardPile(Vector3 finalPos, GameObject obj)
@@ -703,15 +703,15 @@ public class GameManager : MonoBehaviour
         attack = 0;
         defense = 0;
 
-        foreach (NormalCardController playerCards in cardsInPlayPlayer)
+        foreach (NormalCardController card in cardsInPlayPlayer)
         {
-            if (playerCards.inDefense)
+            if (card.inDefense)
             {
-                defense += playerCards.defense;
+                defense += card.defense;
             }
             else
             {
-                attack += playerCards.attack;
+                attack += card.attack;
             }
         }
         ui.UpdateStatsPlayer(attack, defense);
@@ -719,15 +719,15 @@ public class GameManager : MonoBehaviour
 
         defenseEnemy = 0;
         attackEnemy = 0;
-        foreach (NormalCardController playerCards in cardsInPlayEnemy)
+        foreach (NormalCardController card in cardsInPlayEnemy)
         {
-            if (playerCards.inDefense)
+            if (card.inDefense)
             {
-                defenseEnemy += playerCards.defense;
+                defenseEnemy += card.defense;
             }
             else
             {
-                attackEnemy += playerCards.attack;
+                attackEnemy += card.attack;
             }
         }
         ui.UpdateStatsEnemy(attackEnemy, defenseEnemy);
@@ -879,7 +879,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    public void PlayPlayingroundAnim()
+    public void PlayPlaygroundAnim()
     {
         if (animationToPlayground != null)
         { StopCoroutine(animationToPlayground); }

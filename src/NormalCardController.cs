@@ -90,7 +90,7 @@ public class NormalCardController : CardController
                 if(isOnHand)
                     GameManager.instance.PlayHandAnimation();
                 else
-                    GameManager.instance.PlayPlayingroundAnim();
+                    GameManager.instance.PlayPlaygroundAnim();
             }
         }
 
