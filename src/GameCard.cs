@@ -108,7 +108,7 @@ public class GameCard : MonoBehaviour
         // every index from 0 to Count-1 can be picked.
         while (youCards.Count <= 4)
         {
-            string tmp_card = cards.ToArray()[Random.Range(0, cards.Count)];
+            string tmp_card = cards[Random.Range(0, cards.Count)];
             cards.Remove(tmp_card);
             youCards.Add(tmp_card);
         }
@@ -149,7 +149,7 @@ public class GameCard : MonoBehaviour
         // The enemy's hand is also topped up to 5 cards.
         while (EnemyyouCards.Count <= 4)
         {
-            string tmp_card = Enemycards.ToArray()[Random.Range(0, Enemycards.Count)];
+            string tmp_card = Enemycards[Random.Range(0, Enemycards.Count)];
             Enemycards.Remove(tmp_card);
             EnemyyouCards.Add(tmp_card);
         }

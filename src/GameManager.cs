@@ -745,8 +745,7 @@ public class GameManager : MonoBehaviour
             affectedCards.AddRange(cardsInPlayEnemy);
             affectedCards.AddRange(cardsInPlayPlayer);
 
-            var CardsAffected = affectedCards.Where(x => x.atributes.Contains(card.target)).ToList();
-            foreach (var item in CardsAffected)
+            foreach (var item in affectedCards.Where(x => x.atributes.Contains(card.target)).ToList())
             {
                 DestroyCard(item);
             }
@@ -777,8 +776,7 @@ public class GameManager : MonoBehaviour
     public void DestroyCard(NormalCardController card)
     {
         // Any list value other than playerPlayground is treated as the opponent's board.
-        NormalCardController.CurrentList list = card.currentList;
-        switch (list)
+        switch (card.currentList)
         {
             case NormalCardController.CurrentList.playerPlayground:
                 cardsInPlayPlayer.Remove(card);
@@ -916,7 +914,7 @@ public class GameManager : MonoBehaviour
             {
                 // The cards are centred on the area. For example, 3 cards with an offset of 2 sit
                 // at -3, -1 and 1, so the row is shifted half a step to the left.
-                Vector3 offset = new Vector3(((float)i - cards.Count / 2f) * playgroundAreaXOffset, 0, 0);
+                Vector3 offset = new Vector3((i - cards.Count / 2f) * playgroundAreaXOffset, 0, 0);
 
                 //calcular y actualizar posiciones
 
@@ -957,7 +955,7 @@ public class GameManager : MonoBehaviour
             //Mover hacia la zona designada
             for (int i = 0; i < cardsInHandPlayer.Count; i++)
             {
-                Vector3 offset = new Vector3(((float)i - cardsInHandPlayer.Count / 2f) * handAreaXOffset, 0, 0);
+                Vector3 offset = new Vector3((i - cardsInHandPlayer.Count / 2f) * handAreaXOffset, 0, 0);
 
                 cardsInHandPlayer[i].transform.position = Vector3.Lerp(cardsInHandPlayer[i].transform.position, handAreaTransform.position + offset, t / timeAnimationToPlace);
             }

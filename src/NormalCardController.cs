@@ -1,11 +1,7 @@
 using TMPro;
 using System.Collections;
 using System.Collections.Generic;
-
-using Debug = UnityEngine.Debug;
 using UnityEngine;
-
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Board card with attack and defense values, attribute tags, and a defense or attack orientation
@@ -33,8 +29,6 @@ public class NormalCardController : CardController
     {
         base.Awake();
 
-        string text = "<i>";
-
         // tagText stays empty unless some attribute is not All. In that case it shows that
         // attribute in italics.
         tagText.text = "";
@@ -43,7 +37,7 @@ public class NormalCardController : CardController
         {
             if (atribute != TargetAtributes.All)
             {
-                tagText.text = text + atribute.ToString();
+                tagText.text = "<i>" + atribute.ToString();
             }
         }
     }
@@ -120,7 +114,7 @@ public class NormalCardController : CardController
 
         if (rotateAnim != null) StopCoroutine(rotateAnim);
 
-        rotateAnim = StartCoroutine(Rotate(new Vector3(0, 00f, 0)));
+        rotateAnim = StartCoroutine(Rotate(new Vector3(0, 0f, 0)));
     }
 
     private IEnumerator Rotate(Vector3 finalRot)
